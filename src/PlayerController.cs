@@ -62,8 +62,6 @@ public class PlayerController : MonoBehaviour
         if(other.gameObject.tag == "EnemyBullet")
         {
             Destroy(other.gameObject);
-            // The player can lose a life here as well as through EnemyBullet's BroadcastMessage.
-            Damage();
         }
     }
     public void Damage()
