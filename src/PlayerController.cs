@@ -20,6 +20,7 @@ public class PlayerController : MonoBehaviour
     private GameObject newBullet;
     private int score;
     private int lives = 3;
+    private float lastVertical;
 
     void Start()
     {
@@ -52,9 +53,8 @@ public class PlayerController : MonoBehaviour
     void FixedUpdate()
     {
         float verticalMovement = Input.GetAxis("Vertical");
-        // Overwrites velocity every physics step, so the force from Up and Down lasts only until
-        // the next step.
-        rb.velocity = new Vector2(0, verticalMovement);
+        rb.velocity = new Vector2(0, rb.velocity.y + verticalMovement - lastVertical);
+        lastVertical = verticalMovement;
     }
 
     void OnTriggerEnter2D(Collider2D other)

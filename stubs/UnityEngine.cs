@@ -156,7 +156,6 @@ public static class Engine
             coroutines.Add((owner, routine, Time.time + ((WaitForSeconds)routine.Current).seconds));
     }
 
-    // Scripts' methods are private: found by name, as Unity does.
     internal static object Call(MonoBehaviour s, string methodName, params object[] args) => s.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(s, args);
 
     static List<T> Active<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();

@@ -24,7 +24,8 @@ public class GameTests
         Begin(true);
         Assert.Contains("y=1.00,", Play("Vertical=1 1"));
         Assert.Contains("y=1.08,", Play("Up"));
-        Assert.Contains("y=1.00,", Play("Down"));
+        Assert.Contains("y=3.08,", Play("0.5"));
+        Assert.Contains("y=3.08,", Play("Down 1"));
     }
 
     [Fact]
